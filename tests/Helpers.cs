@@ -47,7 +47,8 @@ public class RecordingCompactor : Compactor {
   }
 
   public override string ResolveDuplicateMetadata(string key, uint num_tags, SWIGTYPE_p_std__string tags) {
-    Duplicates.Add(key + "*" + num_tags);
-    return key == "keep-first" ? base.ResolveDuplicateMetadata(key, num_tags, tags) : "resolved";
+    string value = key == "keep-first" ? base.ResolveDuplicateMetadata(key, num_tags, tags) : "resolved";
+    Duplicates.Add($"{key}*{num_tags}={value}");
+    return value;
   }
 }
