@@ -18,8 +18,13 @@ public class ExpandDeciderAnd : ExpandDecider {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
+  // The native object points at both deciders, so they are kept as long as this wrapper is.
+  private ExpandDecider first, second;
+
   public ExpandDeciderAnd(ExpandDecider first_, ExpandDecider second_) : this(XapianPINVOKE.new_ExpandDeciderAnd(ExpandDecider.getCPtr(first_), ExpandDecider.getCPtr(second_)), true) {
     if (XapianPINVOKE.SWIGPendingException.Pending) throw XapianPINVOKE.SWIGPendingException.Retrieve();
+    first = first_;
+    second = second_;
   }
 
   internal static HandleRef getCPtr(ExpandDeciderAnd obj) {

@@ -506,8 +506,9 @@ struct KeyMaker {
   virtual string name() const = 0;
 };
 // Each slot's value is written as it is and closed by \x01, which sorts below every printable
-// character; a reversed slot maps each character c to 0x9e - c and is closed by \x7f, which sorts
-// above them, so a value that is the start of another sorts after it.
+// character; a reversed slot maps each byte c to the character U+02FF - c, in UTF-8 so that the key
+// stays a valid string, and is closed by U+0300, which sorts above them, so a value that is the
+// start of another sorts after it.
 struct MultiValueKeyMaker : KeyMaker {
   struct Slot { unsigned slot; bool reverse; string defvalue; };
   std::vector<Slot> slots;
@@ -516,8 +517,9 @@ struct MultiValueKeyMaker : KeyMaker {
     for (auto& s : slots) {
       string v = value_of(doc, s.slot);
       if (v.empty()) v = s.defvalue;
-      for (char c : v) key += s.reverse ? static_cast<char>(0x9e - c) : c;
-      key += s.reverse ? '\x7f' : '\x01';
+      for (unsigned char c : v)
+        key += s.reverse ? string{char(0xc0 | (0x2ff - c) >> 6), char(0x80 | (0x2ff - c) % 64)} : string(1, c);
+      key += s.reverse ? "\xcc\x80" : "\x01";
     }
     return key;
   }

@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using Xapian;
 using Xunit;
 
@@ -15,6 +17,17 @@ public class DeciderTests : TempFolders {
     Assert.False(and.Apply("Xfoo"));
     Assert.True(andOfAnds.Apply("XABC"));
     Assert.False(andOfAnds.Apply("XAC"));
+    // The deciders that it combines stay alive as long as the combination.
+    using var kept = AndOfUnreferenced();
+    GC.Collect();
+    GC.WaitForPendingFinalizers();
+    Assert.True(kept.Apply("XAfoo"));
+    Assert.False(kept.Apply("Xfoo"));
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  static ExpandDeciderAnd AndOfUnreferenced() {
+    return new ExpandDeciderAnd(new ExpandDeciderFilterPrefix("X"), new ExpandDeciderFilterPrefix("XA"));
   }
 
   [Fact]
@@ -48,12 +61,13 @@ public class DeciderTests : TempFolders {
     // In key order: the first slot ascending (a value before its extensions), then the second
     // descending (an extension before the value it extends), "m" standing in for a missing one.
     string[] ordered = {
-      keys.Apply(TwoValues("a", "b")), keys.Apply(TwoValues("ab", "zz")), keys.Apply(TwoValues("ab", "z")),
+      keys.Apply(TwoValues("a", "b")), keys.Apply(TwoValues("ab", "ñ")), keys.Apply(TwoValues("ab", "é")),
+      keys.Apply(TwoValues("ab", "zz")), keys.Apply(TwoValues("ab", "z")),
       keys.Apply(TwoValues("ab", null)), keys.Apply(TwoValues("ab", "a")), keys.Apply(TwoValues("b", "a")),
     };
     for (int i = 1; i < ordered.Length; i++)
       Assert.True(string.CompareOrdinal(ordered[i - 1], ordered[i]) < 0, $"key {i}");
-    Assert.Equal(keys.Apply(TwoValues("ab", "m")), ordered[3]);
+    Assert.Equal(keys.Apply(TwoValues("ab", "m")), ordered[5]);
     Assert.DoesNotContain('\0', ordered[0]);
   }
 }
