@@ -69,8 +69,8 @@ public class LMAbsDiscountWeight : Weight {
     }
   }
 
-  public override double GetSumPart(uint wdf, uint arg1, uint uniqterm, uint wdfdocmax) {
-    double ret = XapianPINVOKE.LMAbsDiscountWeight_GetSumPart(swigCPtr, wdf, arg1, uniqterm, wdfdocmax);
+  public override double GetSumPart(uint wdf, uint doclen, uint uniqterm, uint wdfdocmax) {
+    double ret = XapianPINVOKE.LMAbsDiscountWeight_GetSumPart(swigCPtr, wdf, doclen, uniqterm, wdfdocmax);
     if (XapianPINVOKE.SWIGPendingException.Pending) throw XapianPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
@@ -81,8 +81,8 @@ public class LMAbsDiscountWeight : Weight {
     return ret;
   }
 
-  public override double GetSumExtra(uint doclen, uint arg1, uint arg2) {
-    double ret = XapianPINVOKE.LMAbsDiscountWeight_GetSumExtra(swigCPtr, doclen, arg1, arg2);
+  public override double GetSumExtra(uint doclen, uint uniqterm, uint wdfdocmax) {
+    double ret = XapianPINVOKE.LMAbsDiscountWeight_GetSumExtra(swigCPtr, doclen, uniqterm, wdfdocmax);
     if (XapianPINVOKE.SWIGPendingException.Pending) throw XapianPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }

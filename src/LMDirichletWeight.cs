@@ -86,8 +86,8 @@ public class LMDirichletWeight : Weight {
     return ret;
   }
 
-  public override double GetSumExtra(uint doclen, uint arg1, uint arg2) {
-    double ret = XapianPINVOKE.LMDirichletWeight_GetSumExtra(swigCPtr, doclen, arg1, arg2);
+  public override double GetSumExtra(uint doclen, uint uniqterm, uint wdfdocmax) {
+    double ret = XapianPINVOKE.LMDirichletWeight_GetSumExtra(swigCPtr, doclen, uniqterm, wdfdocmax);
     if (XapianPINVOKE.SWIGPendingException.Pending) throw XapianPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
