@@ -30,7 +30,7 @@ public class PL2Weight : Weight {
   /// Hands the native pointer to a new owner: ownership is cleared before Dispose so the object is
   /// not deleted, and the wrapper's handle becomes zero.
   /// </summary>
-  internal new static HandleRef swigRelease(PL2Weight obj) {
+  internal static HandleRef swigRelease(PL2Weight obj) {
     if (obj != null) {
       if (!obj.swigCMemOwn)
         throw new ApplicationException("Cannot release ownership as memory is not owned");

@@ -35,7 +35,7 @@ public class WritableDatabase : Database {
     if (XapianPINVOKE.SWIGPendingException.Pending) throw XapianPINVOKE.SWIGPendingException.Retrieve();
   }
 
-  internal new static HandleRef getCPtr(WritableDatabase obj) {
+  internal static HandleRef getCPtr(WritableDatabase obj) {
     // A null wrapper maps to a zero handle rather than throwing.
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -44,7 +44,7 @@ public class WritableDatabase : Database {
   /// Hands the native pointer to the caller, who owns it from then on. Throws when this wrapper
   /// never owned the memory.
   /// </summary>
-  internal new static HandleRef swigRelease(WritableDatabase obj) {
+  internal static HandleRef swigRelease(WritableDatabase obj) {
     if (obj != null) {
       if (!obj.swigCMemOwn)
         throw new ApplicationException("Cannot release ownership as memory is not owned");
